@@ -568,6 +568,7 @@ namespace WindowsApplication1
             // Every table of the test database is exported, not only the three that were edited.
             // Cancelling the save dialog leaves the database already updated and writes no file.
             OutputNewRecord();
+            Close();
         }
         /// <summary>
         /// Removes every emission, excess, and supplemental row whose POL is listed in the
@@ -579,7 +580,7 @@ namespace WindowsApplication1
             OleDbConnection Connection;
             ProgressBar pgb = new ProgressBar();
             var RowNum = default(int);
-            RowNum = DataGridView4.SelectedRows.Count;
+            RowNum = DataGridView4.Rows.Count;
 
             Connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + TestDBFName + "");
             SQLCommand = new OleDbCommand();
@@ -597,8 +598,8 @@ namespace WindowsApplication1
                 int loopTo = checked(DataGridView4.Rows.Count - 1);
                 for (RowCount = 0; RowCount <= loopTo; RowCount++)
                 {
-                    // The label says "N of M", where M is the count of selected grid rows. The bar
-                    // itself is driven by RowCount against Maximum, which is the full row count.
+                    // The label says "N of M", where M is the grid row count. The bar is driven by
+                    // RowCount against Maximum, which is the same count.
                     ProgressUpdate(Convert.ToSingle(RowCount), "Deleting " + Conversions.ToString(Operators.AddObject(RowCount, 1)) + " of " + Conversions.ToString(RowNum) + " Records");
                     SQLStr = "";
                     // One DELETE is sent to each of the three tables for every unknown code. A
@@ -634,7 +635,6 @@ namespace WindowsApplication1
             // Sets the bar to its Maximum, which is within range.
             ProgressUpdate(DataGridView4.Rows.Count, "Update Finished");
             Connection.Close();
-            Close();
         }
         /// <summary>
         /// Asks for the output path, then loads every template before writing. If a template is
@@ -1471,8 +1471,8 @@ namespace WindowsApplication1
             OleDbConnection Connection;
             ProgressBar pgb = new ProgressBar();
             var RowNum = default(int);
-            // RowNum counts only the selected rows. It feeds the progress text and nothing else.
-            RowNum = DataGridView3.SelectedRows.Count;
+            // RowNum counts the grid rows the loop walks. It feeds the progress text and nothing else.
+            RowNum = DataGridView3.Rows.Count;
 
             Connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + TestDBFName + "");
             SQLCommand = new OleDbCommand();
@@ -1525,7 +1525,6 @@ namespace WindowsApplication1
             }
             ProgressUpdate(DataGridView3.Rows.Count, "Update Finished");
             Connection.Close();
-            Close();
 
         }
         /// <summary>
@@ -1538,7 +1537,7 @@ namespace WindowsApplication1
             OleDbConnection Connection;
             ProgressBar pgb = new ProgressBar();
             var RowNum = default(int);
-            RowNum = DataGridView2.SelectedRows.Count;
+            RowNum = DataGridView2.Rows.Count;
 
             Connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + TestDBFName + "");
             SQLCommand = new OleDbCommand();
@@ -1588,7 +1587,6 @@ namespace WindowsApplication1
             }
             ProgressUpdate(DataGridView2.Rows.Count, "Update Finished");
             Connection.Close();
-            Close();
 
         }
         /// <summary>
@@ -1601,7 +1599,7 @@ namespace WindowsApplication1
             OleDbConnection Connection;
             ProgressBar pgb = new ProgressBar();
             var RowNum = default(int);
-            RowNum = DataGridView1.SelectedRows.Count;
+            RowNum = DataGridView1.Rows.Count;
 
             Connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + TestDBFName + "");
             SQLCommand = new OleDbCommand();
@@ -1657,7 +1655,6 @@ namespace WindowsApplication1
             }
             ProgressUpdate(DataGridView1.Rows.Count, "Update Finished");
             Connection.Close();
-            Close();
 
         }
     }
