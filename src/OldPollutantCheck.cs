@@ -379,7 +379,8 @@ namespace WindowsApplication1
 
         /// <summary>
         /// Field name lists, one per record type, filled by the PopTem methods just before
-        /// WriteCSVFile runs. They stay null until OutputNewRecord has run at least once.
+        /// WriteCSVFile runs. They stay null until OutputNewRecord has run at least once, and
+        /// WriteCSVFile leaves out the records of a table whose array is null.
         /// </summary>
         string[] FACArray;
         string[] RSKArray;
@@ -687,14 +688,14 @@ namespace WindowsApplication1
         {
             string fValue;
             OleDbCommand SQLCommand;
-            OleDbConnection Connection;
             int i;
             DateTime TestCreationDate;
             OleDbDataReader dr;
             string LN;
             // The StreamWriter creates or overwrites DestFile. The dialog has already asked before
-            // overwriting.
-            var SR = new StreamWriter(DestFile);
+            // overwriting. Like the connection below, it is closed even when an exception stops
+            // the export.
+            using var SR = new StreamWriter(DestFile);
             LN = "";
             fValue = "";
             i = 0;
@@ -705,13 +706,13 @@ namespace WindowsApplication1
             // creation time in the current culture's format.
             SR.WriteLine("\"CEIDARS25\",\"HARP/CEIDARS 2.5 transaction file generated " + Conversions.ToString(TestCreationDate) + "\"");
 
-            Connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + TestDBFName + "");
+            using OleDbConnection Connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + TestDBFName + "");
             SQLCommand = new OleDbCommand();
             SQLCommand.CommandText = "SELECT * FROM TempFACILITY";
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (FACArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo = Information.UBound(FACArray, 1);
@@ -763,11 +764,11 @@ namespace WindowsApplication1
                         string fType;
                         // Quoting depends on the column's .NET type, not on the value. Text
                         // columns get double quotes, even when empty (""), while numeric and date
-                        // columns are written bare. Quotes inside a value are not escaped.
+                        // columns are written bare. A quote inside a value is doubled.
                         fType = dr.GetFieldType(dr.GetOrdinal(FACArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     // Each field is prefixed with a comma, so the line starts with one extra
@@ -794,7 +795,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (RSKArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo1 = Information.UBound(RSKArray, 1);
@@ -830,7 +831,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(RSKArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -847,7 +848,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (STKArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo2 = Information.UBound(STKArray, 1);
@@ -888,7 +889,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(STKArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -905,7 +906,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (DEVArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo3 = Information.UBound(DEVArray, 1);
@@ -946,7 +947,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(DEVArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -963,7 +964,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (PROArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo4 = Information.UBound(PROArray, 1);
@@ -1004,7 +1005,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(PROArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -1021,7 +1022,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (EMSArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo5 = Information.UBound(EMSArray, 1);
@@ -1064,7 +1065,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(EMSArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -1083,7 +1084,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (EXCESSArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo6 = Information.UBound(EXCESSArray, 1);
@@ -1119,7 +1120,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(EXCESSArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -1137,7 +1138,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (SUPArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo7 = Information.UBound(SUPArray, 1);
@@ -1173,7 +1174,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(SUPArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -1190,7 +1191,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (BLDGArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo8 = Information.UBound(BLDGArray, 1);
@@ -1227,7 +1228,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(BLDGArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -1244,7 +1245,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (BLDGPNTSArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo9 = Information.UBound(BLDGPNTSArray, 1);
@@ -1281,7 +1282,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(BLDGPNTSArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -1298,7 +1299,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (PROPArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo10 = Information.UBound(PROPArray, 1);
@@ -1335,7 +1336,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(PROPArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -1352,7 +1353,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (PROPPNTSArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo11 = Information.UBound(PROPPNTSArray, 1);
@@ -1389,7 +1390,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(PROPPNTSArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;
@@ -1406,7 +1407,7 @@ namespace WindowsApplication1
             SQLCommand.Connection = Connection;
             SQLCommand.Connection.Open();
             dr = SQLCommand.ExecuteReader();
-            while (dr.Read())
+            while (RECEPArray != null && dr.Read())
             {
                 LN = "";
                 int loopTo12 = Information.UBound(RECEPArray, 1);
@@ -1443,7 +1444,7 @@ namespace WindowsApplication1
                         fType = dr.GetFieldType(dr.GetOrdinal(RECEPArray[i])).ToString();
                         if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
                         {
-                            fValue = "\"" + fValue + "\"";
+                            fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
                     }
                     LN = LN + "," + fValue;

@@ -10,7 +10,7 @@ namespace System.Data.OleDb
     /// <summary>
     /// A connection to the file named by "Data Source=" in a Jet connection string.
     /// </summary>
-    public class OleDbConnection
+    public class OleDbConnection : IDisposable
     {
         internal SqliteConnection Sqlite;
         // The names under which other files are attached to the open connection.
@@ -30,6 +30,10 @@ namespace System.Data.OleDb
         public void Close()
         {
             Sqlite.Close();
+        }
+        public void Dispose()
+        {
+            Close();
         }
     }
 
