@@ -405,12 +405,10 @@ namespace WindowsApplication1
             // The test database always lives at DB\\db.mdb under the application folder. Every
             // read, update, delete, and export uses it.
             TestDBFName = AppPath() + "\\DB\\db.mdb";
-            object alpha;
             string SINI = AppPath() + "\\STARTUP.INI";
             // The CEIDARS entry in the VERSION section names the utility database file inside the
             // Tables folder. An empty entry would leave the path pointing at the folder itself.
-            alpha = INIConnect.INIRead(SINI, "VERSION", "CEIDARS", "");
-            CEIDARSUtilityTables = AppPath() + "\\Tables\\" + Conversions.ToString(alpha);
+            CEIDARSUtilityTables = AppPath() + "\\Tables\\" + INIConnect.INIRead(SINI, "VERSION", "CEIDARS", "");
             LoadOldPollutants();
         }
         /// <summary>
