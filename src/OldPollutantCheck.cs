@@ -575,11 +575,9 @@ namespace WindowsApplication1
         /// </summary>
         public void deleteUnknown()
         {
-            System.Data.OleDb.OleDbCommand SQLCommand;
+            OleDbCommand SQLCommand;
             OleDbConnection Connection;
-            ProgressBar pgb = new ProgressBar();
-            var RowNum = default(int);
-            RowNum = DataGridView4.Rows.Count;
+            int RowNum = DataGridView4.Rows.Count;
 
             Connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + TestDBFName + "");
             SQLCommand = new OleDbCommand();
@@ -589,8 +587,6 @@ namespace WindowsApplication1
             ProgressBar1.Maximum = DataGridView4.Rows.Count;
             ProgressBar1.Minimum = 0;
             ProgressBar1.Value = 0;
-            pgb.Refresh();
-            var _with = DataGridView4;
             {
                 string SQLStr;
                 int RowCount;
@@ -599,8 +595,7 @@ namespace WindowsApplication1
                 {
                     // The label says "N of M", where M is the grid row count. The bar is driven by
                     // RowCount against Maximum, which is the same count.
-                    ProgressUpdate(Convert.ToSingle(RowCount), "Deleting " + Conversions.ToString(Operators.AddObject(RowCount, 1)) + " of " + Conversions.ToString(RowNum) + " Records");
-                    SQLStr = "";
+                    ProgressUpdate(RowCount, "Deleting " + Conversions.ToString(RowCount + 1) + " of " + Conversions.ToString(RowNum) + " Records");
                     // One DELETE is sent to each of the three tables for every unknown code. A
                     // code listed twice in the grid simply deletes nothing the second time.
                     SQLStr = "DELETE * FROM tempEMISSION where pol=?";
@@ -610,23 +605,21 @@ namespace WindowsApplication1
                     SQLCommand.CommandText = SQLStr;
                     SQLCommand.Parameters.Clear();
                     // Cell 0 is the only column that LoadUnknownPol selects: a.pol.
-                    SQLCommand.Parameters.AddWithValue("POL", _with.Rows[RowCount].Cells[0].Value);
+                    SQLCommand.Parameters.AddWithValue("POL", DataGridView4.Rows[RowCount].Cells[0].Value);
                     SQLCommand.ExecuteNonQuery();
                     SQLCommand.Connection.Close();
-                    SQLStr = "";
                     SQLStr = "DELETE * FROM tempExcess where pol=?";
                     SQLCommand.Connection.Open();
                     SQLCommand.CommandText = SQLStr;
                     SQLCommand.Parameters.Clear();
-                    SQLCommand.Parameters.AddWithValue("POL", _with.Rows[RowCount].Cells[0].Value);
+                    SQLCommand.Parameters.AddWithValue("POL", DataGridView4.Rows[RowCount].Cells[0].Value);
                     SQLCommand.ExecuteNonQuery();
                     SQLCommand.Connection.Close();
-                    SQLStr = "";
                     SQLStr = "DELETE * FROM tempS_UP where pol=?";
                     SQLCommand.Connection.Open();
                     SQLCommand.CommandText = SQLStr;
                     SQLCommand.Parameters.Clear();
-                    SQLCommand.Parameters.AddWithValue("POL", _with.Rows[RowCount].Cells[0].Value);
+                    SQLCommand.Parameters.AddWithValue("POL", DataGridView4.Rows[RowCount].Cells[0].Value);
                     SQLCommand.ExecuteNonQuery();
                     SQLCommand.Connection.Close();
                 }
@@ -1466,12 +1459,10 @@ namespace WindowsApplication1
         /// </summary>
         public void updateSupplemental()
         {
-            System.Data.OleDb.OleDbCommand SQLCommand;
+            OleDbCommand SQLCommand;
             OleDbConnection Connection;
-            ProgressBar pgb = new ProgressBar();
-            var RowNum = default(int);
             // RowNum counts the grid rows the loop walks. It feeds the progress text and nothing else.
-            RowNum = DataGridView3.Rows.Count;
+            int RowNum = DataGridView3.Rows.Count;
 
             Connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + TestDBFName + "");
             SQLCommand = new OleDbCommand();
@@ -1485,7 +1476,6 @@ namespace WindowsApplication1
             ProgressBar1.Maximum = DataGridView3.Rows.Count;
             ProgressBar1.Minimum = 0;
             ProgressBar1.Value = 0;
-            pgb.Refresh();
             {
                 string SQLStr;
                 int RowCount;
@@ -1494,8 +1484,7 @@ namespace WindowsApplication1
                 for (RowCount = 0; RowCount <= loopTo; RowCount++)
                 {
                     // The counter shown to the user starts at 1, while the bar value starts at 0.
-                    ProgressUpdate(Convert.ToSingle(RowCount), "Updating " + Conversions.ToString(Operators.AddObject(RowCount, 1)) + " of " + Conversions.ToString(RowNum) + " Records");
-                    SQLStr = "";
+                    ProgressUpdate(RowCount, "Updating " + Conversions.ToString(RowCount + 1) + " of " + Conversions.ToString(RowNum) + " Records");
                     SQLStr = "UPDATE TempS_UP";
                     SQLStr = SQLStr + " SET POL=?";
                     SQLStr = SQLStr + " WHERE FACID=?";
@@ -1532,11 +1521,9 @@ namespace WindowsApplication1
         /// </summary>
         public void updateExcess()
         {
-            System.Data.OleDb.OleDbCommand SQLCommand;
+            OleDbCommand SQLCommand;
             OleDbConnection Connection;
-            ProgressBar pgb = new ProgressBar();
-            var RowNum = default(int);
-            RowNum = DataGridView2.Rows.Count;
+            int RowNum = DataGridView2.Rows.Count;
 
             Connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + TestDBFName + "");
             SQLCommand = new OleDbCommand();
@@ -1547,16 +1534,14 @@ namespace WindowsApplication1
             ProgressBar1.Maximum = DataGridView2.Rows.Count;
             ProgressBar1.Minimum = 0;
             ProgressBar1.Value = 0;
-            pgb.Refresh();
             {
                 string SQLStr;
                 int RowCount;
                 int loopTo = checked(DataGridView2.Rows.Count - 1);
                 for (RowCount = 0; RowCount <= loopTo; RowCount++)
                 {
-                    ProgressUpdate(Convert.ToSingle(RowCount), "Updating " + Conversions.ToString(Operators.AddObject(RowCount, 1)) + " of " + Conversions.ToString(RowNum) + " Records");
+                    ProgressUpdate(RowCount, "Updating " + Conversions.ToString(RowCount + 1) + " of " + Conversions.ToString(RowNum) + " Records");
 
-                    SQLStr = "";
                     SQLStr = "UPDATE TempEXCESS";
                     SQLStr = SQLStr + " SET POL=?";
                     SQLStr = SQLStr + " WHERE FACID=?";
@@ -1594,11 +1579,9 @@ namespace WindowsApplication1
         /// </summary>
         public void updateEmissions()
         {
-            System.Data.OleDb.OleDbCommand SQLCommand;
+            OleDbCommand SQLCommand;
             OleDbConnection Connection;
-            ProgressBar pgb = new ProgressBar();
-            var RowNum = default(int);
-            RowNum = DataGridView1.Rows.Count;
+            int RowNum = DataGridView1.Rows.Count;
 
             Connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + TestDBFName + "");
             SQLCommand = new OleDbCommand();
@@ -1609,7 +1592,6 @@ namespace WindowsApplication1
             ProgressBar1.Maximum = DataGridView1.Rows.Count;
             ProgressBar1.Minimum = 0;
             ProgressBar1.Value = 0;
-            pgb.Refresh();
             {
                 string SQLStr;
                 int RowCount;
@@ -1617,9 +1599,8 @@ namespace WindowsApplication1
                 // The loop walks every grid row, not only the selected ones.
                 for (RowCount = 0; RowCount <= loopTo; RowCount++)
                 {
-                    ProgressUpdate(Convert.ToSingle(RowCount), "Updating " + Conversions.ToString(Operators.AddObject(RowCount, 1)) + " of " + Conversions.ToString(RowNum) + " Records");
+                    ProgressUpdate(RowCount, "Updating " + Conversions.ToString(RowCount + 1) + " of " + Conversions.ToString(RowNum) + " Records");
 
-                    SQLStr = "";
                     SQLStr = "UPDATE TempEMISSION";
                     SQLStr = SQLStr + " SET POL=?";
                     SQLStr = SQLStr + " WHERE FACID=?";
