@@ -713,23 +713,21 @@ namespace WindowsApplication1
                     // type tag, ACTION is always "A", OPERATOR is always "NA", and TDATE is the
                     // run date. The first three are quoted; TDATE is written as eight unquoted
                     // digits.
-                    if (Operators.CompareString(FACArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (FACArray[i] == "TRANS_ID")
                     {
                         fValue = "\"FAC\"";
                     }
-                    else if (Operators.CompareString(FACArray[i].ToString(), "ACTION", false) == 0)
+                    else if (FACArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(FACArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (FACArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(FACArray[i].ToString(), "TDATE", false) == 0)
+                    else if (FACArray[i] == "TDATE")
                     {
-                        // The date is turned into a string and parsed back under the current
-                        // culture before being formatted as yyyyMMdd.
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -745,9 +743,8 @@ namespace WindowsApplication1
                             fValue = dr[FACArray[i]].ToString();
                             // FACU_D is the one date column in this table. A non-empty value is
                             // parsed under the current culture and rewritten as yyyyMMdd, and an
-                            // empty one stays empty. The bitwise '&' evaluates both sides; that is
-                            // harmless here since both are plain comparisons.
-                            if ((Operators.CompareString(FACArray[i].ToString(), "FACU_D", false) == 0) & Operators.CompareString(fValue, "", false) != 0)
+                            // empty one stays empty.
+                            if (FACArray[i] == "FACU_D" && fValue != "")
                             {
                                 fValue = Strings.Format(Convert.ToDateTime(fValue), "yyyyMMdd");
                             }
@@ -757,7 +754,7 @@ namespace WindowsApplication1
                         // columns get double quotes, even when empty (""), while numeric and date
                         // columns are written bare. A quote inside a value is doubled.
                         fType = dr.GetFieldType(dr.GetOrdinal(FACArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -792,21 +789,21 @@ namespace WindowsApplication1
                 int loopTo1 = Information.UBound(RSKArray, 1);
                 for (i = 0; i <= loopTo1; i++)
                 {
-                    if (Operators.CompareString(RSKArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (RSKArray[i] == "TRANS_ID")
                     {
                         fValue = "\"RSK\"";
                     }
-                    else if (Operators.CompareString(RSKArray[i].ToString(), "ACTION", false) == 0)
+                    else if (RSKArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(RSKArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (RSKArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(RSKArray[i].ToString(), "TDATE", false) == 0)
+                    else if (RSKArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -820,7 +817,7 @@ namespace WindowsApplication1
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(RSKArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -845,21 +842,21 @@ namespace WindowsApplication1
                 int loopTo2 = Information.UBound(STKArray, 1);
                 for (i = 0; i <= loopTo2; i++)
                 {
-                    if (Operators.CompareString(STKArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (STKArray[i] == "TRANS_ID")
                     {
                         fValue = "\"STK\"";
                     }
-                    else if (Operators.CompareString(STKArray[i].ToString(), "ACTION", false) == 0)
+                    else if (STKArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(STKArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (STKArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(STKArray[i].ToString(), "TDATE", false) == 0)
+                    else if (STKArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -871,14 +868,14 @@ namespace WindowsApplication1
                         {
                             fValue = dr[STKArray[i]].ToString();
                             // STKU_D is reformatted to yyyyMMdd in the same way as FACU_D.
-                            if ((Operators.CompareString(STKArray[i].ToString(), "STKU_D", false) == 0) & Operators.CompareString(fValue, "", false) != 0)
+                            if (STKArray[i] == "STKU_D" && fValue != "")
                             {
                                 fValue = Strings.Format(Convert.ToDateTime(fValue), "yyyyMMdd");
                             }
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(STKArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -903,21 +900,21 @@ namespace WindowsApplication1
                 int loopTo3 = Information.UBound(DEVArray, 1);
                 for (i = 0; i <= loopTo3; i++)
                 {
-                    if (Operators.CompareString(DEVArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (DEVArray[i] == "TRANS_ID")
                     {
                         fValue = "\"DEV\"";
                     }
-                    else if (Operators.CompareString(DEVArray[i].ToString(), "ACTION", false) == 0)
+                    else if (DEVArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(DEVArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (DEVArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(DEVArray[i].ToString(), "TDATE", false) == 0)
+                    else if (DEVArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -929,14 +926,14 @@ namespace WindowsApplication1
                         {
                             fValue = dr[DEVArray[i]].ToString();
                             // DEVU_D is reformatted to yyyyMMdd in the same way as FACU_D.
-                            if ((Operators.CompareString(DEVArray[i].ToString(), "DEVU_D", false) == 0) & Operators.CompareString(fValue, "", false) != 0)
+                            if (DEVArray[i] == "DEVU_D" && fValue != "")
                             {
                                 fValue = Strings.Format(Convert.ToDateTime(fValue), "yyyyMMdd");
                             }
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(DEVArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -961,21 +958,21 @@ namespace WindowsApplication1
                 int loopTo4 = Information.UBound(PROArray, 1);
                 for (i = 0; i <= loopTo4; i++)
                 {
-                    if (Operators.CompareString(PROArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (PROArray[i] == "TRANS_ID")
                     {
                         fValue = "\"PRO\"";
                     }
-                    else if (Operators.CompareString(PROArray[i].ToString(), "ACTION", false) == 0)
+                    else if (PROArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(PROArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (PROArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(PROArray[i].ToString(), "TDATE", false) == 0)
+                    else if (PROArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -987,14 +984,14 @@ namespace WindowsApplication1
                         {
                             fValue = dr[PROArray[i]].ToString();
                             // In the process table, PRUP is the column reformatted to yyyyMMdd.
-                            if ((Operators.CompareString(PROArray[i].ToString(), "PRUP", false) == 0) & Operators.CompareString(fValue, "", false) != 0)
+                            if (PROArray[i] == "PRUP" && fValue != "")
                             {
                                 fValue = Strings.Format(Convert.ToDateTime(fValue), "yyyyMMdd");
                             }
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(PROArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -1019,21 +1016,21 @@ namespace WindowsApplication1
                 int loopTo5 = Information.UBound(EMSArray, 1);
                 for (i = 0; i <= loopTo5; i++)
                 {
-                    if (Operators.CompareString(EMSArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (EMSArray[i] == "TRANS_ID")
                     {
                         fValue = "\"EMS\"";
                     }
-                    else if (Operators.CompareString(EMSArray[i].ToString(), "ACTION", false) == 0)
+                    else if (EMSArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(EMSArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (EMSArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(EMSArray[i].ToString(), "TDATE", false) == 0)
+                    else if (EMSArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -1047,14 +1044,14 @@ namespace WindowsApplication1
                             // In the emission table, EMSUP is the column reformatted to yyyyMMdd.
                             // The POL values written here are the ones already converted or pruned
                             // earlier in the same click.
-                            if ((Operators.CompareString(EMSArray[i].ToString(), "EMSUP", false) == 0) & Operators.CompareString(fValue, "", false) != 0)
+                            if (EMSArray[i] == "EMSUP" && fValue != "")
                             {
                                 fValue = Strings.Format(Convert.ToDateTime(fValue), "yyyyMMdd");
                             }
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(EMSArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -1081,21 +1078,21 @@ namespace WindowsApplication1
                 int loopTo6 = Information.UBound(EXCESSArray, 1);
                 for (i = 0; i <= loopTo6; i++)
                 {
-                    if (Operators.CompareString(EXCESSArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (EXCESSArray[i] == "TRANS_ID")
                     {
                         fValue = "\"EXC\"";
                     }
-                    else if (Operators.CompareString(EXCESSArray[i].ToString(), "ACTION", false) == 0)
+                    else if (EXCESSArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(EXCESSArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (EXCESSArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(EXCESSArray[i].ToString(), "TDATE", false) == 0)
+                    else if (EXCESSArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -1109,7 +1106,7 @@ namespace WindowsApplication1
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(EXCESSArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -1135,21 +1132,21 @@ namespace WindowsApplication1
                 int loopTo7 = Information.UBound(SUPArray, 1);
                 for (i = 0; i <= loopTo7; i++)
                 {
-                    if (Operators.CompareString(SUPArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (SUPArray[i] == "TRANS_ID")
                     {
                         fValue = "\"SUP\"";
                     }
-                    else if (Operators.CompareString(SUPArray[i].ToString(), "ACTION", false) == 0)
+                    else if (SUPArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(SUPArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (SUPArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(SUPArray[i].ToString(), "TDATE", false) == 0)
+                    else if (SUPArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -1163,7 +1160,7 @@ namespace WindowsApplication1
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(SUPArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -1188,22 +1185,22 @@ namespace WindowsApplication1
                 int loopTo8 = Information.UBound(BLDGArray, 1);
                 for (i = 0; i <= loopTo8; i++)
                 {
-                    if (Operators.CompareString(BLDGArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (BLDGArray[i] == "TRANS_ID")
                     {
                         // Building records are tagged BLD.
                         fValue = "\"BLD\"";
                     }
-                    else if (Operators.CompareString(BLDGArray[i].ToString(), "ACTION", false) == 0)
+                    else if (BLDGArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(BLDGArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (BLDGArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(BLDGArray[i].ToString(), "TDATE", false) == 0)
+                    else if (BLDGArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -1217,7 +1214,7 @@ namespace WindowsApplication1
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(BLDGArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -1242,22 +1239,22 @@ namespace WindowsApplication1
                 int loopTo9 = Information.UBound(BLDGPNTSArray, 1);
                 for (i = 0; i <= loopTo9; i++)
                 {
-                    if (Operators.CompareString(BLDGPNTSArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (BLDGPNTSArray[i] == "TRANS_ID")
                     {
                         // Building point records are tagged BLP.
                         fValue = "\"BLP\"";
                     }
-                    else if (Operators.CompareString(BLDGPNTSArray[i].ToString(), "ACTION", false) == 0)
+                    else if (BLDGPNTSArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(BLDGPNTSArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (BLDGPNTSArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(BLDGPNTSArray[i].ToString(), "TDATE", false) == 0)
+                    else if (BLDGPNTSArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -1271,7 +1268,7 @@ namespace WindowsApplication1
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(BLDGPNTSArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -1296,22 +1293,22 @@ namespace WindowsApplication1
                 int loopTo10 = Information.UBound(PROPArray, 1);
                 for (i = 0; i <= loopTo10; i++)
                 {
-                    if (Operators.CompareString(PROPArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (PROPArray[i] == "TRANS_ID")
                     {
                         // Property records are tagged PRT.
                         fValue = "\"PRT\"";
                     }
-                    else if (Operators.CompareString(PROPArray[i].ToString(), "ACTION", false) == 0)
+                    else if (PROPArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(PROPArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (PROPArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(PROPArray[i].ToString(), "TDATE", false) == 0)
+                    else if (PROPArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -1325,7 +1322,7 @@ namespace WindowsApplication1
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(PROPArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -1350,22 +1347,22 @@ namespace WindowsApplication1
                 int loopTo11 = Information.UBound(PROPPNTSArray, 1);
                 for (i = 0; i <= loopTo11; i++)
                 {
-                    if (Operators.CompareString(PROPPNTSArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (PROPPNTSArray[i] == "TRANS_ID")
                     {
                         // Property point records are tagged PRP.
                         fValue = "\"PRP\"";
                     }
-                    else if (Operators.CompareString(PROPPNTSArray[i].ToString(), "ACTION", false) == 0)
+                    else if (PROPPNTSArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(PROPPNTSArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (PROPPNTSArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(PROPPNTSArray[i].ToString(), "TDATE", false) == 0)
+                    else if (PROPPNTSArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -1379,7 +1376,7 @@ namespace WindowsApplication1
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(PROPPNTSArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
@@ -1404,22 +1401,22 @@ namespace WindowsApplication1
                 int loopTo12 = Information.UBound(RECEPArray, 1);
                 for (i = 0; i <= loopTo12; i++)
                 {
-                    if (Operators.CompareString(RECEPArray[i].ToString(), "TRANS_ID", false) == 0)
+                    if (RECEPArray[i] == "TRANS_ID")
                     {
                         // Receptor records are tagged REC.
                         fValue = "\"REC\"";
                     }
-                    else if (Operators.CompareString(RECEPArray[i].ToString(), "ACTION", false) == 0)
+                    else if (RECEPArray[i] == "ACTION")
                     {
                         fValue = "\"A\"";
                     }
-                    else if (Operators.CompareString(RECEPArray[i].ToString(), "OPERATOR", false) == 0)
+                    else if (RECEPArray[i] == "OPERATOR")
                     {
                         fValue = "\"NA\"";
                     }
-                    else if (Operators.CompareString(RECEPArray[i].ToString(), "TDATE", false) == 0)
+                    else if (RECEPArray[i] == "TDATE")
                     {
-                        fValue = Strings.Format(Convert.ToDateTime(TestCreationDate.ToString()), "yyyyMMdd");
+                        fValue = Strings.Format(TestCreationDate, "yyyyMMdd");
                     }
                     else
                     {
@@ -1433,7 +1430,7 @@ namespace WindowsApplication1
                         }
                         string fType;
                         fType = dr.GetFieldType(dr.GetOrdinal(RECEPArray[i])).ToString();
-                        if (Operators.CompareString(fType.ToUpper(), "SYSTEM.STRING", false) == 0)
+                        if (fType.ToUpper() == "SYSTEM.STRING")
                         {
                             fValue = "\"" + fValue.Replace("\"", "\"\"") + "\"";
                         }
